@@ -290,7 +290,13 @@ public static class Example
 				Canvas<SelectionModeController>();
 				break;
 			case "TukSelection":
-				Canvas<TukController>().loading.SetActive(false);
+				TukController garage = Canvas<TukController>();
+				// The popup holds the three windows.
+				foreach (GameObject window in new[] { garage.ventana1, garage.ventana2, garage.ventanaVideo })
+				{
+					window.transform.parent = garage.unlockEmer.transform;
+				}
+				garage.loading.SetActive(false);
 				break;
 			case "Game":
 				BuildGame();

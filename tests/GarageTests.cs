@@ -32,7 +32,7 @@ public class GarageTests
 		PlayerPrefs.SetInt("moneyTotal", 1200);
 		Example.Begin("TukSelection");
 		Example.Do("goDer");
-		Assert.Contains("Canvas/unlockEmer\nCanvas/ventana1", Example.Do("gokart"));
+		Assert.Contains("Canvas/unlockEmer\nCanvas/unlockEmer/ventana1", Example.Do("gokart"));
 		string screen = Example.Do("doYes");
 		Assert.Contains("Canvas/money \"200$\"", screen);
 		Assert.DoesNotContain("candado", screen);
@@ -41,16 +41,17 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void TooFewCoinsOfferTheVideoOnlineAndVentana2Offline_EscapeClosesThePopupFirst()
+	public void TooFewCoinsOfferTheVideoOnlineAndVentana2Offline_NoAndEscapeCloseThePopup()
 	{
 		Example.Begin("TukSelection");
 		Example.Do("goDer");
 		Example.Do("gokart");
-		Assert.Contains("Canvas/ventanaVideo", Example.Do("doYes"));
+		Assert.Contains("Canvas/unlockEmer/ventanaVideo", Example.Do("doYes"));
+		Assert.DoesNotContain("unlockEmer", Example.Do("doNo"));
 		Example.Do("offline");
 		Example.Do("gokart");
 		string screen = Example.Do("doYes");
-		Assert.Contains("Canvas/ventana2", screen);
+		Assert.Contains("Canvas/unlockEmer/ventana2", screen);
 		Assert.DoesNotContain("ventanaVideo", screen);
 		screen = Example.Do("escape");
 		Assert.StartsWith("== TukSelection ==", screen);
