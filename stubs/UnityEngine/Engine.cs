@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): time, keys, the log, coroutines' waits, the network
 // state, saved preferences, sound, physics' types, materials and sprites, with only the members
 // that the game's scripts, the example and the tests call.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -96,7 +95,7 @@ namespace UnityEngine
 				if (values == null)
 				{
 					values = new Dictionary<string, object>();
-					foreach (string line in System.IO.File.Exists(FileName) ? System.IO.File.ReadAllLines(FileName) : new string[0])
+					foreach (string line in File.Exists(FileName) ? File.ReadAllLines(FileName) : new string[0])
 					{
 						int equals = line.IndexOf('=');
 						string value = line.Substring(equals + 1);
@@ -148,7 +147,7 @@ namespace UnityEngine
 			{
 				lines.Add(pair.Key + "=" + (pair.Value is string ? "\"" + pair.Value + "\"" : pair.Value));
 			}
-			System.IO.File.WriteAllLines(FileName, lines);
+			File.WriteAllLines(FileName, lines);
 		}
 
 		public static void DeleteAll()
