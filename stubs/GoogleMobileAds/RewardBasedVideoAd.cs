@@ -56,15 +56,14 @@ namespace GoogleMobileAds.Api
 		/// </summary>
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			waiting = request;
-			loaded = false;
-			if (Application.internetReachability != NetworkReachability.NotReachable)
+			loaded = Application.internetReachability != NetworkReachability.NotReachable;
+			if (loaded)
 			{
 				waiting = null;
-				loaded = true;
 				Raise(OnAdLoaded, EventArgs.Empty);
 				return;
 			}
+			waiting = request;
 			StandIn.NextFrame(() =>
 			{
 				if (waiting == request)

@@ -99,14 +99,7 @@ namespace UnityEngine
 					{
 						int equals = line.IndexOf('=');
 						string value = line.Substring(equals + 1);
-						if (value.StartsWith("\""))
-						{
-							values[line.Substring(0, equals)] = value.Trim('"');
-						}
-						else
-						{
-							values[line.Substring(0, equals)] = int.Parse(value, CultureInfo.InvariantCulture);
-						}
+						values[line.Substring(0, equals)] = value.StartsWith("\"") ? (object)value.Trim('"') : int.Parse(value, CultureInfo.InvariantCulture);
 					}
 				}
 				return values;
