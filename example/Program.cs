@@ -58,7 +58,7 @@ public static class Example
 			case "enter":
 				return Run(() => Enter(argument), 1);
 			case "hit":
-				return Run(() => Hit(argument), 1);
+				return Run(() => Hit(argument, words.Length > 2 ? words[2] : "Muro"), 1);
 			case "offline":
 				return Run(() => Application.internetReachability = NetworkReachability.NotReachable, 1);
 			case "online":
@@ -147,12 +147,12 @@ public static class Example
 	}
 
 	/// <summary>
-	/// The circuit's wall stays in the part's trigger.
+	/// The named collider, by default the circuit's wall, stays in the part's trigger.
 	/// </summary>
-	private static void Hit(string name)
+	private static void Hit(string name, string thing)
 	{
 		GameObject part = ShownTrigger(name);
-		GameObject wall = ShownTrigger("Muro");
+		GameObject wall = ShownTrigger(thing);
 		if (part != null && wall != null)
 		{
 			part.SendMessage("OnTriggerStay", wall.GetComponent<Collider>());

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -82,7 +83,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void GoGoStartsTheRaceOnAnUnlockedKartOnly()
+	public void GoGoStartsTheRaceOnAnUnlockedKartOnly_AndTheGarageItLeftHearsNoMoreAds()
 	{
 		PlayerPrefs.SetInt("kart2block", 1);
 		Example.Begin("TukSelection");
@@ -94,5 +95,11 @@ public class GarageTests
 		Assert.Equal(1, GlobalVars.cocheElegido);
 		Assert.StartsWith("== TukSelection ==", Example.Do("wait 3.9"));
 		Assert.StartsWith("== Game ==", Example.Do("wait 0.1"));
+		Example.Do("offline");
+		Example.Do("nextLevel");
+		Example.Do("avanzar 1");
+		int failures = File.ReadAllLines("Player.log").Count(line => line.StartsWith("FALLOCARGAR"));
+		Example.Do("wait 0.1");
+		Assert.Equal(failures + 5, File.ReadAllLines("Player.log").Count(line => line.StartsWith("FALLOCARGAR")));
 	}
 }

@@ -91,16 +91,16 @@ public class RaceTests
 	}
 
 	[Theory]
-	[InlineData("100", "1")]
-	[InlineData("0", "0")]
-	public void ABetterTimeReplacesTheBestAndAWorseOneDoesNot(string best, string saved)
+	[InlineData("100", true)]
+	[InlineData("0", false)]
+	public void ABetterTimeReplacesTheBestAndAWorseOneDoesNot(string best, bool replaced)
 	{
 		PlayerPrefs.SetString("besttimecircuito2", best);
 		Example.Begin("Game");
 		Example.Do("wait 1");
 		UIController.Terminado = true;
 		Example.Do("wait 0.02");
-		Assert.Equal(saved, PlayerPrefs.GetString("besttimecircuito2"));
+		Assert.Equal(replaced ? GlobalVars.tiempoPartida.ToString() : best, PlayerPrefs.GetString("besttimecircuito2"));
 	}
 
 	[Fact]
@@ -118,10 +118,15 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void APlayersPartBreaksOnceForFourPercent_AnAIPartForNone()
+	public void APlayersPartBreaksOnceForFourPercent_AnAIPartForNone_NeitherOnItsOwnBodyOrACheckpoint()
 	{
 		Example.Begin("Game");
-		string screen = Example.Do("hit Parachoques");
+		Example.Do("hit Parachoques ColliderBody");
+		Example.Do("hit Aleron Primero");
+		string screen = Example.Do("hit Capo Primero");
+		Assert.DoesNotContain("piezaRota", screen);
+		Assert.Contains("DAMAGE: 0%", screen);
+		screen = Example.Do("hit Parachoques");
 		Assert.Contains("[vibrator]", screen);
 		Assert.Contains("Kart/Delante/choque (sound playing)\nKart/Delante/piezaRota\n", screen);
 		Assert.Contains("DAMAGE: 4%", screen);
@@ -167,10 +172,12 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void TheAICarTakesItsTargetsXAndZAndKeepsItsHeight()
+	public void TheAICarTakesItsTargetsXAndZAndHeadingAndKeepsItsHeight()
 	{
 		Example.Begin("Game");
-		StandIn.Objects.First(o => o.name == "target").transform.localPosition = new Vector3(10, 3, -20);
-		Assert.Contains("CocheIA position (10.00, 0.50, -20.00)", Example.Do("wait 0.02"));
+		Transform target = StandIn.Objects.First(o => o.name == "target").transform;
+		target.localPosition = new Vector3(10, 3, -20);
+		target.localRotation = Quaternion.Euler(new Vector3(0, 90, 0));
+		Assert.Contains("CocheIA position (10.00, 0.50, -20.00) rotation (0.00, 90.00, 0.00)", Example.Do("wait 0.02"));
 	}
 }

@@ -49,7 +49,7 @@ public class TukController : MonoBehaviour {
 
     /// <summary>
     /// Static, so the ad object and its request outlive this scene; handlers are added in Start and
-    /// taken off only in goBack.
+    /// taken off in goBack and when the controller is destroyed.
     /// </summary>
     public static RewardBasedVideoAd rewardBasedVideo;
     public static AdRequest requestv;
@@ -221,6 +221,20 @@ public class TukController : MonoBehaviour {
         rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication_v;
 
         UnityManager.GetActiveUnityManager.LoadSceneMute("SelectionMode");
+    }
+
+    /// <summary>
+    /// Leaving by goGo destroys this controller too, so its handlers come off here as well.
+    /// </summary>
+    void OnDestroy()
+    {
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded_v;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad_v;
+        rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened_v;
+        rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted_v;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded_v;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed_v;
+        rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication_v;
     }
 
     /// <summary>

@@ -95,7 +95,7 @@ public class UIController : MonoBehaviour
                 float.TryParse(PlayerPrefs.GetString("besttimecircuito" + GlobalVars.circuito),out besttime);
                 if (GlobalVars.tiempoPartida < besttime)
                 {
-                    PlayerPrefs.SetString("besttimecircuito" + GlobalVars.circuito, ((int)GlobalVars.tiempoPartida).ToString());
+                    PlayerPrefs.SetString("besttimecircuito" + GlobalVars.circuito, GlobalVars.tiempoPartida.ToString());
                 }
             }
             if (PlayerPrefs.GetString("bestpositioncircuito" + GlobalVars.circuito, "10000").Equals("10000"))

@@ -35,14 +35,14 @@ public class chocarCoche : MonoBehaviour {
             // Parts whose grandparent's name contains "cocheia" belong to AI cars. They break
             // without adding damage, vibration or sound. This needs two parent levels to exist.
             if (this.gameObject.transform.parent.parent.name.ToLower().Contains("cocheia")) {
-                if (!other.name.ToLower().Contains("vehiculo") && (!other.name.ToLower().Contains("primero") || !other.name.ToLower().Contains("segundo") || !other.name.ToLower().Contains("tercero") || !other.name.ToLower().Contains("cuarto") || !other.name.ToLower().Contains("meta") || !other.name.ToLower().Contains("activarfinia")) || !other.name.ToLower().Contains("finia"))
+                if (!other.name.ToLower().Contains("vehiculo") && (!other.name.ToLower().Contains("primero") && !other.name.ToLower().Contains("segundo") && !other.name.ToLower().Contains("tercero") && !other.name.ToLower().Contains("cuarto") && !other.name.ToLower().Contains("meta") && !other.name.ToLower().Contains("activarfinia")) && !other.name.ToLower().Contains("finia"))
                 {
                     chocado = true;
                     piezaRota.SetActive(true);
                     this.gameObject.SetActive(false);
                 }
             }
-            else if (!other.transform.parent.name.ToLower().Equals("cochemodificado") || !other.transform.parent.name.ToLower().Equals("kart") || !other.name.ToLower().Contains("primero") || !other.name.ToLower().Contains("segundo") || !other.name.ToLower().Contains("tercero") || !other.name.ToLower().Contains("cuarto") || !other.name.ToLower().Contains("meta") || !other.name.ToLower().Contains("activarfinia") || !other.name.ToLower().Contains("finia"))
+            else if (!other.transform.parent.name.ToLower().Equals("cochemodificado") && !other.transform.parent.name.ToLower().Equals("kart") && !other.name.ToLower().Contains("primero") && !other.name.ToLower().Contains("segundo") && !other.name.ToLower().Contains("tercero") && !other.name.ToLower().Contains("cuarto") && !other.name.ToLower().Contains("meta") && !other.name.ToLower().Contains("activarfinia") && !other.name.ToLower().Contains("finia"))
                 {
                     chocado = true;
                     UIController.piezas++;

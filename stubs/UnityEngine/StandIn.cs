@@ -47,10 +47,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A new run of the game: no scene, no time gone, time at normal speed, sound on, on line.
+		/// A new run of the game, the last one's objects gone: no scene, no time gone, time at normal
+		/// speed, sound on, on line.
 		/// </summary>
 		public static void Reset()
 		{
+			objects.ForEach(Unload);
 			objects.Clear();
 			toDestroy.Clear();
 			routines.Clear();
@@ -140,10 +142,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			foreach (GameObject old in objects)
-			{
-				old.destroyed = true;
-			}
+			objects.ForEach(Unload);
 			objects.Clear();
 			routines.Clear();
 			SceneName = pendingScene;
@@ -197,12 +196,27 @@ namespace UnityEngine
 
 		private static void RemoveWithChildren(GameObject gone)
 		{
-			gone.destroyed = true;
+			Unload(gone);
 			objects.Remove(gone);
 			for (int i = 0; i < gone.transform.childCount; i++)
 			{
 				RemoveWithChildren(gone.transform.GetChild(i).gameObject);
 			}
+		}
+
+		/// <summary>
+		/// As in Unity, each script that has started hears OnDestroy as its object goes.
+		/// </summary>
+		private static void Unload(GameObject gone)
+		{
+			foreach (MonoBehaviour script in gone.GetComponents<MonoBehaviour>())
+			{
+				if (script.started && !gone.destroyed)
+				{
+					Call(script, "OnDestroy");
+				}
+			}
+			gone.destroyed = true;
 		}
 
 		private static List<MonoBehaviour> ActiveScripts()
@@ -220,12 +234,12 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Calls the script's own message method, private or public, if it has one and its object is
-		/// still active.
+		/// still active or the message is OnDestroy.
 		/// </summary>
 		private static void Call(MonoBehaviour script, string message)
 		{
 			MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (method != null && script.gameObject.activeInHierarchy)
+			if (method != null && (script.gameObject.activeInHierarchy || message == "OnDestroy"))
 			{
 				method.Invoke(script, null);
 			}
