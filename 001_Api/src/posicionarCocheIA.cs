@@ -18,7 +18,7 @@ public class posicionarCocheIA : MonoBehaviour {
         // Rotation is unfrozen only long enough to set it, then frozen again so physics cannot
         // turn the body.
         rigid.constraints = RigidbodyConstraints.None;
-        this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(target.transform.localRotation.eulerAngles.x, target.transform.localRotation.eulerAngles.y, target.transform.localRotation.eulerAngles.z));
+        this.gameObject.transform.rotation = Quaternion.Euler(target.transform.localRotation.eulerAngles);
         print("x: " + target.transform.localRotation.x);
         print("y: " + target.transform.localRotation.y);
         print("z: " + target.transform.localRotation.z);
