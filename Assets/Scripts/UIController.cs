@@ -71,7 +71,7 @@ public class UIController : MonoBehaviour
 
     void FixedUpdate()
     {
-        print(GlobalVars.position + "");
+        print(GlobalVars.position);
         // Each result branch sets timeScale to 0, so its body runs only once.
         if (Time.timeScale == 1 && gameOver == true)
         {
@@ -118,15 +118,15 @@ public class UIController : MonoBehaviour
             if (damage == 0)
             {
                 // Position must be 1 or more. This is integer division, so 0 would throw.
-                dineroPartida = (int)(dineroPartida / (GlobalVars.position));
+                dineroPartida = dineroPartida / GlobalVars.position;
             }
             else if (damage == 100)
             {
-                dineroPartida = (int)((dineroPartida / (GlobalVars.position)) * (4f / 100));
+                dineroPartida = (int)((dineroPartida / GlobalVars.position) * (4f / 100));
             }
             else
             {
-                dineroPartida = (int)((dineroPartida / (GlobalVars.position)) * ((100 - damage) / 100));
+                dineroPartida = (int)((dineroPartida / GlobalVars.position) * ((100 - damage) / 100));
             }
             PlayerPrefs.SetInt("moneyTotal", PlayerPrefs.GetInt("moneyTotal", 0) + dineroPartida);
             moneySuccess.text = dineroPartida + "$";
