@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 9: the kart garage.
+/// The kart garage.
 /// </summary>
 public class GarageTests
 {

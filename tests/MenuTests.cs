@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1 to 5: title, main menu, controls, settings and circuit selection; and where each button
+/// Title, main menu, controls, settings and circuit selection; and where each button
 /// or the back key leads, in every scene.
 /// </summary>
 public class MenuTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 16: the race on circuit 2 with kart 1, sound and vibration on.
+/// The race on circuit 2 with kart 1, sound and vibration on.
 /// </summary>
 public class RaceTests
 {
