@@ -49,7 +49,7 @@ public class TukController : MonoBehaviour {
 
     /// <summary>
     /// Static, so the ad object and its request outlive this scene; handlers are added in Start and
-    /// taken off in goBack and when the controller is destroyed.
+    /// taken off when the controller is destroyed.
     /// </summary>
     public static RewardBasedVideoAd rewardBasedVideo;
     public static AdRequest requestv;
@@ -204,27 +204,14 @@ public class TukController : MonoBehaviour {
         }
     }
 
-    /// <summary>
-    /// Removing the handlers before leaving stops the shared static ad from firing into this
-    /// destroyed controller.
-    /// </summary>
     public void goBack()
     {
-
-        //ADS
-        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded_v;
-        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad_v;
-        rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened_v;
-        rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted_v;
-        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded_v;
-        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed_v;
-        rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication_v;
-
         UnityManager.GetActiveUnityManager.LoadSceneMute("SelectionMode");
     }
 
     /// <summary>
-    /// Leaving by goGo destroys this controller too, so its handlers come off here as well.
+    /// Leaving the scene, by goBack or goGo, destroys this controller; removing the handlers here
+    /// stops the shared static ad from firing into it.
     /// </summary>
     void OnDestroy()
     {
