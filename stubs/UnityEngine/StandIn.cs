@@ -213,7 +213,7 @@ namespace UnityEngine
 			{
 				if (script.started && !gone.destroyed)
 				{
-					Call(script, "OnDestroy");
+					Send(script, "OnDestroy");
 				}
 			}
 			gone.destroyed = true;
@@ -233,13 +233,23 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the script's own message method, private or public, if it has one and its object is
-		/// still active or the message is OnDestroy.
+		/// Sends the message if the script's object is still active.
 		/// </summary>
 		private static void Call(MonoBehaviour script, string message)
 		{
+			if (script.gameObject.activeInHierarchy)
+			{
+				Send(script, message);
+			}
+		}
+
+		/// <summary>
+		/// Calls the script's own message method, private or public, if it has one.
+		/// </summary>
+		private static void Send(MonoBehaviour script, string message)
+		{
 			MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (method != null && (script.gameObject.activeInHierarchy || message == "OnDestroy"))
+			if (method != null)
 			{
 				method.Invoke(script, null);
 			}
